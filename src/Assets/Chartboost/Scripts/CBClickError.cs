@@ -1,0 +1,10 @@
+namespace ChartboostSDK
+{
+    public enum CBClickError
+    {
+        UriInvalid,
+        UriUnrecognized,
+        AgeGateFailure,
+        Internal
+    }
+}

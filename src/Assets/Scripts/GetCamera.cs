@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GetCamera : MonoBehaviour
+{
+    // Use this for initialization
+	void Start ()
+    {
+        GetComponent<Canvas>().worldCamera = Camera.main;
+    }
+}

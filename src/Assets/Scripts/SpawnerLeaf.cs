@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class SpawnerLeaf : MonoBehaviour
+{
+    public GameObject leaf;
+
+    // Use this for initialization
+    void Start ()
+    {
+	}
+
+    public void SpawnerLeafStarting()
+    {
+        Vector2 spawnLeaf = new Vector2(0f, 0f);
+
+        spawnLeaf.x = Constant.spawnerXPos;
+        spawnLeaf.y = Constant.spawnerYPos;
+
+        Instantiate(leaf, spawnLeaf, Quaternion.identity);
+    }
+}

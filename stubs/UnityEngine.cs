@@ -51,7 +51,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    public enum FilterMode { Point, Bilinear }
+    public enum FilterMode { Point }
 
     public class Object
     {
@@ -345,7 +345,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public FilterMode filterMode = FilterMode.Bilinear;
+        public FilterMode filterMode;
     }
 
     public class Sprite : Object

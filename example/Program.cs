@@ -69,9 +69,12 @@ public static class Host
             if (!o.activeInHierarchy) continue;
             Vector3 p = Camera.main.WorldToScreenPoint(o.transform.position);
             string at = (int)p.x + " " + (int)p.y;
-            if (o.GetComponent<Text>() != null) screen.Append(o.name + ": " + o.GetComponent<Text>().text + "\n");
-            if (o.GetComponent<Toggle>() != null) screen.Append("Toggle isOn: " + o.GetComponent<Toggle>().isOn + (o.GetComponent<Toggle>().enabled ? "\n" : " (disabled)\n"));
-            if (o.GetComponent<Image>() != null && o.GetComponent<Image>().enabled) screen.Append("panel " + o.name + " open\n");
+            Text text = o.GetComponent<Text>();
+            Toggle toggle = o.GetComponent<Toggle>();
+            Image image = o.GetComponent<Image>();
+            if (text != null) screen.Append(o.name + ": " + text.text + "\n");
+            if (toggle != null) screen.Append("Toggle isOn: " + toggle.isOn + (toggle.enabled ? "\n" : " (disabled)\n"));
+            if (image != null && image.enabled) screen.Append("panel " + o.name + " open\n");
             if (o.name == "MusicOnPlay") screen.Append("music " + (o.GetComponent<AudioSource>().mute ? "muted\n" : "playing\n"));
             if (o.tag == "Frog") screen.Append("Frog at " + at + (o.GetComponent<Animator>().GetBool("OnWater") ? " in the water\n" : "\n"));
             if (o.GetComponent<Collider2D>() != null && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height)
@@ -96,6 +99,17 @@ public static class Host
         Text label = Make(name, "Untagged", 0f, 0f, parent).AddComponent<Text>();
         label.text = text;
         return label;
+    }
+
+    // Seven empty texts, NAME1 to NAME7.
+    static Text[] Labels(string name)
+    {
+        Text[] labels = new Text[7];
+        for (int i = 0; i < labels.Length; i++)
+        {
+            labels[i] = Label(name + (i + 1), "");
+        }
+        return labels;
     }
 
     static AudioClip Clip(string name)
@@ -159,13 +173,8 @@ public static class Host
         ControllManager manager = Common();
         buttons["Menu"] = manager.Menu;
         LeaderBoardLocal board = Make("LeaderBoardLocal").AddComponent<LeaderBoardLocal>();
-        board.classicText = new Text[7];
-        board.timeTrialText = new Text[7];
-        for (int i = 0; i < 14; i++)
-        {
-            if (i < 7) board.classicText[i] = Label("Classic" + (i + 1), "");
-            else board.timeTrialText[i - 7] = Label("Time" + (i - 6), "");
-        }
+        board.classicText = Labels("Classic");
+        board.timeTrialText = Labels("Time");
     }
 
     // A row of three pad positions 1.8 apart, each pad chosen by its LeafManager.

@@ -79,9 +79,10 @@ namespace UnityEngine
         {
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
             GameObject copy = Copy((GameObject)original, null, copies);
-            foreach (Object component in copies.Values)
+            foreach (Object copied in copies.Values)
             {
-                for (System.Type type = component.GetType(); component is Component && type != typeof(Component); type = type.BaseType)
+                if (!(copied is Component component)) continue;
+                for (System.Type type = component.GetType(); type != typeof(Component); type = type.BaseType)
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
@@ -312,9 +313,9 @@ namespace UnityEngine
             foreach (GameObject o in Engine.objects)
             {
                 Collider2D collider = o.GetComponent<Collider2D>();
+                if (collider == null || !o.activeInHierarchy) continue;
                 Vector3 p = o.transform.position;
-                if (collider != null && o.activeInHierarchy &&
-                    System.Math.Abs(origin.x - p.x) <= collider.size.x / 2f && System.Math.Abs(origin.y - p.y) <= collider.size.y / 2f)
+                if (System.Math.Abs(origin.x - p.x) <= collider.size.x / 2f && System.Math.Abs(origin.y - p.y) <= collider.size.y / 2f)
                 {
                     hit.collider = collider;
                 }

@@ -207,7 +207,8 @@ public class GameTests
     [Fact]
     public void EscapeIsIgnoredInMainPlay()
     {
-        Assert.StartsWith("== MainPlay ==", Do("click Play", "wait 0.6", "click Classic", "key escape"));
+        ToMainPlay("Classic");
+        Assert.StartsWith("== MainPlay ==", Do("key escape"));
     }
 
     [Theory]

@@ -49,9 +49,9 @@ public static class Host
         string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length == 0 ? "" : words[0];
         if (command == "click" && words.Length == 2 && buttons.ContainsKey(words[1])) buttons[words[1]]();
-        else if (command == "tap" && words.Length == 3) Engine.Tap(float.Parse(words[1]), float.Parse(words[2]));
+        else if (command == "tap" && words.Length == 3 && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y)) Engine.Tap(x, y);
         else if (command == "key" && words.Length == 2 && words[1] == "escape") Engine.Press(KeyCode.Escape);
-        else if (command == "wait" && words.Length == 2) Wait(float.Parse(words[1]));
+        else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)) Wait(seconds);
         else if (command != "") System.Console.WriteLine("commands: click NAME, tap X Y, key escape, wait S, quit");
         do
         {

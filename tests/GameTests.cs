@@ -45,6 +45,8 @@ public class GameTests
         Assert.Contains("Authenticated", output.ToString());
         Assert.Equal(6f, GameObject.Find("Background").transform.localScale.x * 4.8f, 3);
         Assert.Same(Camera.main, GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera);
+        Do("tap 1O 20", "wait x");
+        Assert.Contains("commands: click NAME", output.ToString());
     }
 
     [Fact]
@@ -152,6 +154,7 @@ public class GameTests
         ToMainPlay("TimeTrial");
         Jump();
         Assert.Contains("Time: 2", Do("wait 2"));
+        Assert.Contains("Time: 62", Do("wait 60"));
         for (int i = 1; i < 52; i++) Jump();
         Assert.Equal(53, Constants.leafSpawner.Count);
         GameObject finish = GameObject.Find("FinishGround");
@@ -159,7 +162,8 @@ public class GameTests
         string screen = Tap(finish);
         int seconds = GameObject.Find("GameManager").GetComponent<GameManager>().seconds;
         Assert.Contains("panel PanelParentWin open", screen);
-        Assert.Contains("ScoreWin: " + seconds + "s", screen);
+        Assert.Contains("ScoreWin: " + seconds + "s\nNewBest: New best!", screen);
+        Assert.True(seconds >= 62);
         Assert.Equal(seconds, PlayerPrefs.GetInt(Constant.time_num1));
     }
 
@@ -212,13 +216,13 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData(true, "", 7, Constant.cls_num1, 7)]
-    [InlineData(true, "cls_num1=10", 12, Constant.cls_num1, 12)]
-    [InlineData(true, "cls_num1=10 cls_num2=5", 7, Constant.cls_num2, 7)]
-    [InlineData(false, "time_num1=10 time_num2=20 time_num3=30 time_num4=40 time_num5=50 time_num6=60 time_num7=70", 25, Constant.time_num3, 25)]
-    [InlineData(false, "time_num1=30", 40, Constant.time_num2, 40)]
-    [InlineData(false, "time_num1=30", 20, Constant.time_num1, 20)]
-    public void WinUpdatesTheTopSeven(bool classic, string stored, int score, string key, int value)
+    [InlineData(true, "", 7, "cls_num1=7 cls_num2=0")]
+    [InlineData(true, "cls_num1=10", 12, "cls_num1=12 cls_num2=10 cls_num3=0")]
+    [InlineData(true, "cls_num1=10 cls_num2=5", 7, "cls_num1=10 cls_num2=7 cls_num3=5")]
+    [InlineData(false, "time_num1=10 time_num2=20 time_num3=30 time_num4=40 time_num5=50 time_num6=60 time_num7=70", 25, "time_num2=20 time_num3=25 time_num4=30 time_num7=60")]
+    [InlineData(false, "time_num1=30", 40, "time_num1=30 time_num2=40")]
+    [InlineData(false, "time_num1=30", 20, "time_num1=20 time_num2=30")]
+    public void WinUpdatesTheTopSeven(bool classic, string stored, int score, string expected)
     {
         ToMainPlay(classic ? "Classic" : "TimeTrial");
         foreach (string pair in stored.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
@@ -229,6 +233,9 @@ public class GameTests
         Constant.numJump = score;
         game.seconds = score;
         game.UIScale();
-        Assert.Equal(value, PlayerPrefs.GetInt(key));
+        foreach (string pair in expected.Split(' '))
+        {
+            Assert.Equal(int.Parse(pair.Split('=')[1]), PlayerPrefs.GetInt(pair.Split('=')[0]));
+        }
     }
 }

@@ -18,6 +18,10 @@ public class GameManager : MonoBehaviour
 
     private int Triggerflag = 1;
 
+    // The top seven of each leaderboard, best first
+    private string[] timeKeys = { Constant.time_num1, Constant.time_num2, Constant.time_num3, Constant.time_num4, Constant.time_num5, Constant.time_num6, Constant.time_num7 };
+    private string[] classicKeys = { Constant.cls_num1, Constant.cls_num2, Constant.cls_num3, Constant.cls_num4, Constant.cls_num5, Constant.cls_num6, Constant.cls_num7 };
+
     // Use this for initialization
     void Start () {
         ConfigIdAdmob.bannerView.Hide();
@@ -85,8 +89,7 @@ public class GameManager : MonoBehaviour
             {
                 myTimer += Time.deltaTime;
 
-                int minutes = Mathf.FloorToInt(myTimer / 60F);
-                seconds = Mathf.FloorToInt(myTimer - minutes * 60);
+                seconds = Mathf.FloorToInt(myTimer);
                 
                 timeUI.text = seconds + "";
             }
@@ -96,6 +99,16 @@ public class GameManager : MonoBehaviour
     {
         Constant.ResetValue();
         Application.LoadLevel("MainPlay");
+    }
+
+    // Puts a score at the place of key, moving the scores from there down one place; the last one drops off
+    void InsertScore(string[] keys, string key, int score)
+    {
+        for (int i = keys.Length - 1; keys[i] != key; i--)
+        {
+            PlayerPrefs.SetInt(keys[i], PlayerPrefs.GetInt(keys[i - 1], 0));
+        }
+        PlayerPrefs.SetInt(key, score);
     }
 
     #region UI Win
@@ -119,31 +132,31 @@ public class GameManager : MonoBehaviour
             {
                 if(seconds <= PlayerPrefs.GetInt(Constant.time_num1,0))
                 {
-                    PlayerPrefs.SetInt(Constant.time_num1,seconds);
+                    InsertScore(timeKeys,Constant.time_num1,seconds);
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num2,0))
                 {
-                    PlayerPrefs.SetInt(Constant.time_num2,seconds);
+                    InsertScore(timeKeys,Constant.time_num2,seconds);
                 } 
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num3,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num3,seconds);
+                    InsertScore(timeKeys,Constant.time_num3,seconds);
                 } 
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num4,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num4,seconds);
+                    InsertScore(timeKeys,Constant.time_num4,seconds);
                 } 
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num5,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num5,seconds);
+                    InsertScore(timeKeys,Constant.time_num5,seconds);
                 } 
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num6,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num6,seconds);
+                    InsertScore(timeKeys,Constant.time_num6,seconds);
                 } 
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num7,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num7,seconds);
+                    InsertScore(timeKeys,Constant.time_num7,seconds);
                 }
 
             }
@@ -152,7 +165,7 @@ public class GameManager : MonoBehaviour
                 Debug.Log("fafafafaf");
                 if(seconds <= PlayerPrefs.GetInt(Constant.time_num1,0))
                 {
-                    PlayerPrefs.SetInt(Constant.time_num1,seconds);
+                    InsertScore(timeKeys,Constant.time_num1,seconds);
                 }
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num1,0) && PlayerPrefs.GetInt(Constant.time_num1,0) == 0 )         
                 {     
@@ -160,7 +173,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num2,0))
                 {
-                    PlayerPrefs.SetInt(Constant.time_num2,seconds);
+                    InsertScore(timeKeys,Constant.time_num2,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num2,0) && PlayerPrefs.GetInt(Constant.time_num2,0) == 0 )         
                 {     
@@ -168,7 +181,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num3,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num3,seconds);
+                    InsertScore(timeKeys,Constant.time_num3,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num3,0) && PlayerPrefs.GetInt(Constant.time_num3,0) == 0 )         
                 {     
@@ -176,7 +189,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num4,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num4,seconds);
+                    InsertScore(timeKeys,Constant.time_num4,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num4,0) && PlayerPrefs.GetInt(Constant.time_num4,0) == 0 )         
                 {     
@@ -184,7 +197,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num5,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num5,seconds);
+                    InsertScore(timeKeys,Constant.time_num5,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num5,0) && PlayerPrefs.GetInt(Constant.time_num5,0) == 0 )         
                 {     
@@ -192,7 +205,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num6,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num6,seconds);
+                    InsertScore(timeKeys,Constant.time_num6,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num6,0) && PlayerPrefs.GetInt(Constant.time_num6,0) == 0 )         
                 {     
@@ -200,7 +213,7 @@ public class GameManager : MonoBehaviour
                 }
                 else if(seconds <= PlayerPrefs.GetInt(Constant.time_num7,0))         
                 {     
-                    PlayerPrefs.SetInt(Constant.time_num7,seconds);
+                    InsertScore(timeKeys,Constant.time_num7,seconds);
                 } 
                 else if(seconds >PlayerPrefs.GetInt(Constant.time_num7,0) && PlayerPrefs.GetInt(Constant.time_num7,0) == 0 )         
                 {     
@@ -208,7 +221,7 @@ public class GameManager : MonoBehaviour
                 }                
             }
 
-            if(seconds != 0 && PlayerPrefs.GetInt("ScoreTime") > seconds)
+            if(seconds != 0 && PlayerPrefs.GetInt("ScoreTime", int.MaxValue) > seconds)
             {
                 uiNewScore.SetActive(true);
                 PlayerPrefs.SetInt("ScoreTime",seconds);
@@ -228,31 +241,31 @@ public class GameManager : MonoBehaviour
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num1,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num1,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num1,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num2,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num2,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num2,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num3,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num3,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num3,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num4,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num4,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num4,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num5,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num5,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num5,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num6,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num6,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num6,Constant.numJump);
             }
             else if(Constant.numJump > PlayerPrefs.GetInt(Constant.cls_num7,0))
             {
-                PlayerPrefs.SetInt(Constant.cls_num7,Constant.numJump);
+                InsertScore(classicKeys,Constant.cls_num7,Constant.numJump);
             }
 
             if(Constant.numJump != 0 && PlayerPrefs.GetInt("ScoreClassic") < Constant.numJump)

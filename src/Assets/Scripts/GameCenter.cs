@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class GameCenter : MonoBehaviour
 {
-    static System.Action<bool> ad;
-
     // Use this for initialization
     void Start()
     {

@@ -18,15 +18,15 @@ public class LeafManager : MonoBehaviour
             {
                 if(i == arrayOfLeaf)
                 {
-                    GameObject constantPrsc = GameObject.Find("Constants");
-                    constantPrsc.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);
-                    if(constantPrsc.GetComponent<Constant>().leafSpawner.Count == 2)
+                    GameObject constants = GameObject.Find("Constants");
+                    constants.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);
+                    if(constants.GetComponent<Constant>().leafSpawner.Count == 2)
                     {
-                        constantPrsc.GetComponent<Constant>().stageOfLeaf.Add(true);
+                        constants.GetComponent<Constant>().stageOfLeaf.Add(true);
                     }
                     else
                     {
-                        constantPrsc.GetComponent<Constant>().stageOfLeaf.Add(false);
+                        constants.GetComponent<Constant>().stageOfLeaf.Add(false);
                     }
 
                 }
@@ -44,15 +44,15 @@ public class LeafManager : MonoBehaviour
             {
                 if(i == arrayOfLeaf)
                 {
-                    GameObject constantPrsc = GameObject.Find("Constants");
-                    constantPrsc.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);
-                    if(constantPrsc.GetComponent<Constant>().leafSpawner.Count == 2)
+                    GameObject constants = GameObject.Find("Constants");
+                    constants.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);
+                    if(constants.GetComponent<Constant>().leafSpawner.Count == 2)
                     {
-                        constantPrsc.GetComponent<Constant>().stageOfLeaf.Add(true);
+                        constants.GetComponent<Constant>().stageOfLeaf.Add(true);
                     }
                     else
                     {
-                        constantPrsc.GetComponent<Constant>().stageOfLeaf.Add(false);
+                        constants.GetComponent<Constant>().stageOfLeaf.Add(false);
                     }
 
                 }

@@ -43,11 +43,11 @@ public class OnLeafEvent : MonoBehaviour
             
             if(hit.collider.gameObject != null)
             {
-                GameObject constantPrefc;
-                constantPrefc = GameObject.Find("Constants");
-                for (int i = 0; i < constantPrefc.GetComponent<Constant>().leafSpawner.Count; i++)
+                GameObject constants;
+                constants = GameObject.Find("Constants");
+                for (int i = 0; i < constants.GetComponent<Constant>().leafSpawner.Count; i++)
                 {
-                    if (hit.collider.gameObject.Equals(constantPrefc.GetComponent<Constant>().leafSpawner[i]))
+                    if (hit.collider.gameObject.Equals(constants.GetComponent<Constant>().leafSpawner[i]))
                     {
                         indexOfArrayLeaf = i;
                     }
@@ -95,7 +95,7 @@ public class OnLeafEvent : MonoBehaviour
                 }
                 else
                 {
-                    isMouseDown = constantPrefc.GetComponent<Constant>().stageOfLeaf[indexOfArrayLeaf];
+                    isMouseDown = constants.GetComponent<Constant>().stageOfLeaf[indexOfArrayLeaf];
                     if(isMouseDown)
                     {
                         if (PlayerPrefs.GetInt(Constant.soundKey) == 1)
@@ -131,12 +131,12 @@ public class OnLeafEvent : MonoBehaviour
 
                             Constant.indexOfLeaf +=1;
 
-                            for (int i = 0; i < constantPrefc.GetComponent<Constant>().stageOfLeaf.Count; i++)
+                            for (int i = 0; i < constants.GetComponent<Constant>().stageOfLeaf.Count; i++)
                             {
                                 if(i == Constant.indexOfLeaf)
                                 {
-                                    constantPrefc.GetComponent<Constant>().stageOfLeaf[i] = true;
-                                    constantPrefc.GetComponent<Constant>().stageOfLeaf.Add(false);
+                                    constants.GetComponent<Constant>().stageOfLeaf[i] = true;
+                                    constants.GetComponent<Constant>().stageOfLeaf.Add(false);
                                 }
                             }
                         }
@@ -156,12 +156,12 @@ public class OnLeafEvent : MonoBehaviour
 
                                 Constant.indexOfLeaf +=1;
 
-                                for (int i = 0; i < constantPrefc.GetComponent<Constant>().stageOfLeaf.Count; i++)
+                                for (int i = 0; i < constants.GetComponent<Constant>().stageOfLeaf.Count; i++)
                                 {
                                     if(i == Constant.indexOfLeaf)
                                     {
-                                        constantPrefc.GetComponent<Constant>().stageOfLeaf[i] = true;
-                                        constantPrefc.GetComponent<Constant>().stageOfLeaf.Add(false);
+                                        constants.GetComponent<Constant>().stageOfLeaf[i] = true;
+                                        constants.GetComponent<Constant>().stageOfLeaf.Add(false);
                                     }
                                 }
 
@@ -190,11 +190,11 @@ public class OnLeafEvent : MonoBehaviour
 
                                 Constant.indexOfLeaf +=1;
 
-                                for (int i = 0; i < constantPrefc.GetComponent<Constant>().stageOfLeaf.Count; i++)
+                                for (int i = 0; i < constants.GetComponent<Constant>().stageOfLeaf.Count; i++)
                                 {
                                     if(i == Constant.indexOfLeaf)
                                     {
-                                        constantPrefc.GetComponent<Constant>().stageOfLeaf[i] = true;
+                                        constants.GetComponent<Constant>().stageOfLeaf[i] = true;
                                     }
                                 }
 

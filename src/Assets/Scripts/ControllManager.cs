@@ -47,9 +47,9 @@ public class ControllManager : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(soundEffect);
         }
         
-        GameObject uiSelectedMode;
-        uiSelectedMode = GameObject.Find("Toggle");
-        uiSelectedMode.GetComponent<Toggle>().enabled = false;
+        GameObject soundToggle;
+        soundToggle = GameObject.Find("Toggle");
+        soundToggle.GetComponent<Toggle>().enabled = false;
         Invoke("WaitToPlay",.5f);
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LeafManager : MonoBehaviour
 {
     public GameObject[] PosOfLeaf;
-    private int arrayOfLeaf;
+    private int indexOfGoodLeaf;
     public GameObject[] leaf;
 
     public bool isLeafStart;
@@ -13,10 +13,10 @@ public class LeafManager : MonoBehaviour
     {
         if(isLeafStart)
         {
-            arrayOfLeaf =1;
+            indexOfGoodLeaf =1;
             for (int i = 0; i < PosOfLeaf.Length; i++)
             {
-                if(i == arrayOfLeaf)
+                if(i == indexOfGoodLeaf)
                 {
                     GameObject constants = GameObject.Find("Constants");
                     constants.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);
@@ -39,10 +39,10 @@ public class LeafManager : MonoBehaviour
         }
         else
         {
-            arrayOfLeaf = Random.Range(0,3);
+            indexOfGoodLeaf = Random.Range(0,3);
             for (int i = 0; i < PosOfLeaf.Length; i++)
             {
-                if(i == arrayOfLeaf)
+                if(i == indexOfGoodLeaf)
                 {
                     GameObject constants = GameObject.Find("Constants");
                     constants.GetComponent<Constant>().leafSpawner.Add(Instantiate(leaf[0],PosOfLeaf[i].transform.position,Quaternion.identity) as GameObject);

@@ -216,12 +216,12 @@ public class OnLeafEvent : MonoBehaviour
     {
         ConfigIdAdmob.interstitial.Show();
 
-        GameObject UIWin;
-        UIWin = GameObject.FindGameObjectWithTag("PanelUI");
+        GameObject PanelUI;
+        PanelUI = GameObject.FindGameObjectWithTag("PanelUI");
         GameObject PanelParent;
         PanelParent = GameObject.FindGameObjectWithTag("PanelParent");
         PanelParent.GetComponent<UnityEngine.UI.Image>().enabled = true;
-        iTween.ScaleTo(UIWin, new Vector3(1f, 1f, 1f), 1.5f);
+        iTween.ScaleTo(PanelUI, new Vector3(1f, 1f, 1f), 1.5f);
     }
 
     void OnMouseUp ()

@@ -181,7 +181,7 @@ public class OnLeafEvent : MonoBehaviour
                                 }
                                 frog.transform.position = transform.position;
 
-                                Vector2 posLeaf = new Vector2(0f, 0f);
+                                Vector2 posLeaf = Vector2.zero;
                                 posLeaf.y = Constant.spawnerYPos + 0.8f;
 
                                 GameObject finishGround;

@@ -11,7 +11,7 @@ public class SpawnerLeaf : MonoBehaviour
 
     public void SpawnerLeafStarting()
     {
-        Vector2 spawnLeaf = new Vector2(0f, 0f);
+        Vector2 spawnLeaf = Vector2.zero;
 
         spawnLeaf.x = Constant.spawnerXPos;
         spawnLeaf.y = Constant.spawnerYPos;

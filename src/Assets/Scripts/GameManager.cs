@@ -279,5 +279,5 @@ public class GameManager : MonoBehaviour
             }
         }
     }
+    #endregion
 }
-#endregion
